@@ -69,22 +69,22 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         [Fact]
         public void RetrieveResults_asks_for_a_new_cookie_on_403_then_parses_and_keeps_the_results()
         {
-            Stand.Config("Cookie:expired\n");
+            StandIns.Config("Cookie:expired\n");
             File.Delete("results.json");
             RealResult pulled = null;
-            string output = Stand.Console(Stand.Cookie + "\n", () => pulled = Program.RetrieveResults());
+            string output = StandIns.Console(StandIns.Cookie + "\n", () => pulled = Program.RetrieveResults());
 
             Assert.Contains("Invalid or missing cookie, please input it again.", output);
-            Assert.Equal(Stand.Cookie, Program.ReadFromConfig("Cookie"));
+            Assert.Equal(StandIns.Cookie, Program.ReadFromConfig("Cookie"));
             Assert.Equal(new[] { "2417", "2416" }, pulled.results.Select(r => r.battle_number));
             Assert.Equal("Marina", pulled.results[0].player_result.player.nickname);
-            Assert.Equal(File.ReadAllText(Path.Combine(Stand.Data, "results.json")), File.ReadAllText("results.json"));
+            Assert.Equal(File.ReadAllText(Path.Combine(StandIns.Data, "results.json")), File.ReadAllText("results.json"));
         }
 
         [Fact]
         public void RetrieveSalmons_flattens_the_newest_shift_and_keeps_both_files()
         {
-            Stand.Config("Cookie:" + Stand.Cookie + "\n");
+            StandIns.Config("Cookie:" + StandIns.Cookie + "\n");
             File.Delete("LastSalmonRunResult.json");
             var shift = Program.RetrieveSalmons();
 
@@ -100,7 +100,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
             Assert.Equal((21, 3, 2), (shift.EggsCollected, shift.HelpCount, shift.PlayerDeathCount));
             Assert.True(shift.Cleared);
             Assert.Equal(1600016200, shift.PlayTime);
-            Assert.Equal(File.ReadAllText(Path.Combine(Stand.Data, "coop_results.json")), File.ReadAllText("BroadSalmonRunResults.json"));
+            Assert.Equal(File.ReadAllText(Path.Combine(StandIns.Data, "coop_results.json")), File.ReadAllText("BroadSalmonRunResults.json"));
             Assert.Contains("\"my_result\":{\"help_count\":3", File.ReadAllText("LastSalmonRunResult.json"));
             Assert.Contains("\"_21\":{", File.ReadAllText("LastSalmonRunResult.json"));
         }
@@ -108,12 +108,12 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         [Fact]
         public void RetrieveSalmons_fills_only_the_weapons_of_the_waves_played_on_a_failed_shift()
         {
-            string list = Path.Combine(Stand.Data, "coop_results.json");
-            string failed = Path.Combine(Stand.Data, "coop_results", "1428.json");
+            string list = Path.Combine(StandIns.Data, "coop_results.json");
+            string failed = Path.Combine(StandIns.Data, "coop_results", "1428.json");
             string original = File.ReadAllText(list);
-            var detail = JObject.Parse(File.ReadAllText(Path.Combine(Stand.Data, "coop_results", "1427.json")));
+            var detail = JObject.Parse(File.ReadAllText(Path.Combine(StandIns.Data, "coop_results", "1427.json")));
             var weapons = (JArray)detail["my_result"]["weapon_list"];
-            Stand.Config("Cookie:" + Stand.Cookie + "\n");
+            StandIns.Config("Cookie:" + StandIns.Cookie + "\n");
             try
             {
                 File.WriteAllText(list, original.Replace("\"job_num\":1427", "\"job_num\":1428"));
@@ -138,7 +138,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         [Fact]
         public void IntervalRetrieval_in_battles_mode_takes_the_first_result_as_the_last_match()
         {
-            Stand.Config("Cookie:" + Stand.Cookie + "\n");
+            StandIns.Config("Cookie:" + StandIns.Cookie + "\n");
             File.Delete("last_match.json");
             Program.GlobalMode = 1;
             Program.LastMatch = new Result();

@@ -18,7 +18,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         /// <summary>The sample's newest battle, ended the given minutes (and a half) ago.</summary>
         static Result Battle(int minutesAgo)
         {
-            var match = JsonConvert.DeserializeObject<RealResult>(File.ReadAllText(Path.Combine(Stand.Data, "results.json"))).results[0];
+            var match = JsonConvert.DeserializeObject<RealResult>(File.ReadAllText(Path.Combine(StandIns.Data, "results.json"))).results[0];
             match.start_time = Now - minutesAgo * 60 - 30 - match.elapsed_time.Value;
             return match;
         }
@@ -37,7 +37,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
 
         static string Page()
         {
-            return Assert.Single(Stand.Presence(() => Program.SplatnetRPC(Handlers)));
+            return Assert.Single(StandIns.Presence(() => Program.SplatnetRPC(Handlers)));
         }
 
         [Fact]
@@ -46,7 +46,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
             Program.GlobalMode = 1;
             Program.Cycle = 1;
             Program.LastMatch = Battle(10);
-            var pages = Stand.Presence(() =>
+            var pages = StandIns.Presence(() =>
             {
                 for (int page = 0; page < 3; page++)
                 {

@@ -12,7 +12,7 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
     /// What stubs/run.sh test sets up: the results stand-in serving a copy of stubs/data to the
     /// sample cookie, and the Discord stand-in in the output folder, which is the working directory.
     /// </summary>
-    static class Stand
+    static class StandIns
     {
         public const string Cookie = "sample-session-cookie";
         public static readonly string Data = Path.Combine(AppContext.BaseDirectory, "served-data");
