@@ -30,22 +30,22 @@ if [ ! -f "$cert/cert.pem" ]; then
         -keyout "$cert/key.pem" -out "$cert/cert.pem" 2>/dev/null
 fi
 
+# The tests write their own shifts into a copy of the data, and the Discord stand-in's profile goes
+# to a file for them; the program gets the data as it is, times moved, and the profile in its terminal.
 if [ "$mode" = test ]; then
-    # The tests write their own shifts into this copy; stubs/data stays as it is.
     data="$out/served-data"
     rm -rf "$data"
     cp -r "$stubs/data" "$data"
     recent=""
+    profile="$out/discord-profile.log"
 else
     data="$(cd "${2:-$stubs/data}" && pwd)"
     recent="--recent"
+    profile=/dev/stdout
 fi
 python3 "$stubs/results_server.py" "$port" "$data" "$cookie" "$cert/cert.pem" "$cert/key.pem" $recent \
     2>"$out/results-server.log" &
 server=$!
-# The Discord stand-in shows the profile in the terminal when the program runs, in a file for tests.
-profile=/dev/stdout
-[ "$mode" = test ] && profile="$out/discord-profile.log"
 (cd "$out" && exec "$stubs/Discord") >"$profile" &
 discord=$!
 trap 'kill $server $discord 2>/dev/null' EXIT
