@@ -377,10 +377,9 @@ namespace Splatnet2_Rich_Presence_CSharp
                 }
                 catch (WebException e)
                 {
-                    // Detection depends on the exact English message text. Any error whose text
-                    // differs goes to the generic retry branch below, including a 403 reported in
-                    // another wording.
-                    if (e.Message == "The remote server returned an error: (403) Forbidden.")
+                    // A 403 status asks for a new cookie; any other error goes to the generic retry
+                    // branch below.
+                    if ((e.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Forbidden)
                     {
                         request.Abort();
                         PrintWarning("Invalid or missing cookie, please input it again.");
@@ -556,7 +555,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                 }
                 catch (WebException e)
                 {
-                    if (e.Message == "The remote server returned an error: (403) Forbidden.")
+                    if ((e.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Forbidden)
                     {
                         request.Abort();
                         PrintWarning("Invalid or missing cookie, please input it again.");
@@ -945,39 +944,49 @@ namespace Splatnet2_Rich_Presence_CSharp
         }
 
 
+        private static readonly object RetrievalLock = new object();
         /// <summary>
         /// Runs on a thread-pool thread alongside the main loop. It can prompt on the console
-        /// (cookie, retry) while status output is printing, and a slow pull can overlap with the
-        /// next tick.
+        /// (cookie, retry) while status output is printing. A tick that comes while an earlier pull
+        /// is still running, e.g. waiting at such a prompt, is skipped.
         /// </summary>
         public static void IntervalRetrieval(object source, ElapsedEventArgs e)
         {
-            if(GlobalMode == 0)
+            if (!System.Threading.Monitor.TryEnter(RetrievalLock))
             {
-                // Salmon is pulled first, so a salmon failure that keeps prompting also holds back
-                // the battle refresh.
-                LastSalmon = RetrieveSalmons();
-                PulledResults = RetrieveResults();
-                // An empty results list throws here. On the timer thread that exception is
-                // swallowed by System.Timers.Timer, so LastMatch keeps its previous value.
-                LastMatch = PulledResults.results[0]; //Set it to the last match played
-                File.WriteAllText("last_match.json", JsonConvert.SerializeObject(LastMatch));
-                Console.WriteLine("Interval time has passed, re-pulled all results.");
+                return;
             }
-            else if(GlobalMode == 1)
+            try
             {
-                PulledResults = RetrieveResults();
-                LastMatch = PulledResults.results[0]; //Set it to the last match played
-                File.WriteAllText("last_match.json", JsonConvert.SerializeObject(LastMatch));
-                Console.WriteLine("Interval time has passed, re-pulled battle results.");
+                if(GlobalMode == 0)
+                {
+                    // Salmon is pulled first, so a salmon failure that keeps prompting also holds back
+                    // the battle refresh.
+                    LastSalmon = RetrieveSalmons();
+                    PulledResults = RetrieveResults();
+                    // An empty results list throws here. On the timer thread that exception is
+                    // swallowed by System.Timers.Timer, so LastMatch keeps its previous value.
+                    LastMatch = PulledResults.results[0]; //Set it to the last match played
+                    File.WriteAllText("last_match.json", JsonConvert.SerializeObject(LastMatch));
+                    Console.WriteLine("Interval time has passed, re-pulled all results.");
+                }
+                else if(GlobalMode == 1)
+                {
+                    PulledResults = RetrieveResults();
+                    LastMatch = PulledResults.results[0]; //Set it to the last match played
+                    File.WriteAllText("last_match.json", JsonConvert.SerializeObject(LastMatch));
+                    Console.WriteLine("Interval time has passed, re-pulled battle results.");
+                }
+                else if(GlobalMode == 2)
+                {
+                    LastSalmon = RetrieveSalmons();
+                    Console.WriteLine("Interval time has passed, re-pulled salmon results.");
+                }
             }
-            else if(GlobalMode == 2)
+            finally
             {
-                LastSalmon = RetrieveSalmons();
-                Console.WriteLine("Interval time has passed, re-pulled salmon results.");
+                System.Threading.Monitor.Exit(RetrievalLock);
             }
-                
-        
         }
 
         private static void ReadyCallback()

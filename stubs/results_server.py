@@ -66,7 +66,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         cookie = http.cookies.SimpleCookie(self.headers.get("Cookie", ""))
         session = cookie["iksm_session"].value if "iksm_session" in cookie else None
         if session != self.server.cookie:
-            self.send_error(403)
+            self.send_error(403, "iksm_session not accepted")
             return
         path = self.path.split("?")[0]
         file = os.path.join(self.server.data, path[len("/api/"):] + ".json")

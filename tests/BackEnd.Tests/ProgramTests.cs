@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -147,6 +149,35 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
             Assert.Same(Program.PulledResults.results[0], Program.LastMatch);
             Assert.Equal("2417", Program.LastMatch.battle_number);
             Assert.Equal("2417", JsonConvert.DeserializeObject<Result>(File.ReadAllText("last_match.json")).battle_number);
+        }
+
+        [Fact]
+        public void IntervalRetrieval_skips_a_tick_while_an_earlier_pull_waits_for_a_cookie()
+        {
+            StandIns.Config("Cookie:expired\n");
+            Program.GlobalMode = 1;
+            var oldIn = Console.In;
+            var oldOut = Console.Out;
+            var output = new StringWriter();
+            using var typing = new AnonymousPipeServerStream(PipeDirection.Out);
+            Console.SetIn(new StreamReader(new AnonymousPipeClientStream(PipeDirection.In, typing.ClientSafePipeHandle)));
+            Console.SetOut(output);
+            try
+            {
+                var first = Task.Run(() => Program.IntervalRetrieval(null, null));
+                Assert.True(SpinWait.SpinUntil(() => { lock (Console.Out) return output.ToString().Contains("Invalid or missing cookie"); }, 30000));
+                bool skipped = Task.Run(() => Program.IntervalRetrieval(null, null)).Wait(10000);
+                typing.Write(Encoding.UTF8.GetBytes(StandIns.Cookie + "\n" + StandIns.Cookie + "\n"));
+                first.Wait();
+
+                Assert.True(skipped);
+                Assert.Equal(1, output.ToString().Split("Invalid or missing cookie").Length - 1);
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
         }
     }
 }
