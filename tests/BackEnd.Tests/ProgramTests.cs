@@ -156,28 +156,19 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         {
             StandIns.Config("Cookie:expired\n");
             Program.GlobalMode = 1;
-            var oldIn = Console.In;
-            var oldOut = Console.Out;
-            var output = new StringWriter();
+            bool skipped = false;
             using var typing = new AnonymousPipeServerStream(PipeDirection.Out);
-            Console.SetIn(new StreamReader(new AnonymousPipeClientStream(PipeDirection.In, typing.ClientSafePipeHandle)));
-            Console.SetOut(output);
-            try
+            string output = StandIns.Console(new StreamReader(new AnonymousPipeClientStream(PipeDirection.In, typing.ClientSafePipeHandle)), written =>
             {
                 var first = Task.Run(() => Program.IntervalRetrieval(null, null));
-                Assert.True(SpinWait.SpinUntil(() => { lock (Console.Out) return output.ToString().Contains("Invalid or missing cookie"); }, 30000));
-                bool skipped = Task.Run(() => Program.IntervalRetrieval(null, null)).Wait(10000);
+                Assert.True(SpinWait.SpinUntil(() => { lock (Console.Out) return written.ToString().Contains("Invalid or missing cookie"); }, 30000));
+                skipped = Task.Run(() => Program.IntervalRetrieval(null, null)).Wait(10000);
                 typing.Write(Encoding.UTF8.GetBytes(StandIns.Cookie + "\n" + StandIns.Cookie + "\n"));
                 first.Wait();
+            });
 
-                Assert.True(skipped);
-                Assert.Equal(1, output.ToString().Split("Invalid or missing cookie").Length - 1);
-            }
-            finally
-            {
-                Console.SetIn(oldIn);
-                Console.SetOut(oldOut);
-            }
+            Assert.True(skipped);
+            Assert.Equal(1, output.Split("Invalid or missing cookie").Length - 1);
         }
     }
 }

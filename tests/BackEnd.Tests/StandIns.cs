@@ -25,14 +25,20 @@ namespace Splatnet2_Rich_Presence_CSharp.Tests
         /// <summary>Runs the action with the given console input and returns what it printed.</summary>
         public static string Console(string input, Action action)
         {
+            return Console(new StringReader(input), output => action());
+        }
+
+        /// <summary>The same, with the output so far handed to the action.</summary>
+        public static string Console(TextReader input, Action<StringWriter> action)
+        {
             var oldIn = System.Console.In;
             var oldOut = System.Console.Out;
             var output = new StringWriter();
-            System.Console.SetIn(new StringReader(input));
+            System.Console.SetIn(input);
             System.Console.SetOut(output);
             try
             {
-                action();
+                action(output);
             }
             finally
             {
