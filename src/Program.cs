@@ -411,9 +411,9 @@ namespace Splatnet2_Rich_Presence_CSharp
                 bool isneeded = false;
                 // The value is always overwritten from job_num before it is used; the second
                 // request only runs after the list parsed.
-                long result = long.MaxValue;
-                var result2 = String.Empty;
-                var result3 = String.Empty;
+                long jobNumber = long.MaxValue;
+                var broadResultJson = String.Empty;
+                var singleResultJson = String.Empty;
                 string CookieFound = ReadFromConfig("Cookie");
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://app.splatoon2.nintendo.net/api/coop_results");
                 request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
@@ -435,12 +435,12 @@ namespace Splatnet2_Rich_Presence_CSharp
                         {
                             using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
                             {
-                                result2 = reader.ReadToEnd();
-                                File.WriteAllText("BroadSalmonRunResults.json", result2);
-                                var BroadResult = JsonConvert.DeserializeObject<BroadSalmonResultContainer.BroadSalmonResults>(result2);
+                                broadResultJson = reader.ReadToEnd();
+                                File.WriteAllText("BroadSalmonRunResults.json", broadResultJson);
+                                var BroadResult = JsonConvert.DeserializeObject<BroadSalmonResultContainer.BroadSalmonResults>(broadResultJson);
                                 // The summary card's job_num identifies the newest shift, and it
                                 // forms the detail URL below.
-                                result = BroadResult.summary.card.job_num;
+                                jobNumber = BroadResult.summary.card.job_num;
                                 isneeded = true;
                             }
                         }
@@ -448,7 +448,7 @@ namespace Splatnet2_Rich_Presence_CSharp
 
                     if (isneeded)
                     {
-                        HttpWebRequest request2 = (HttpWebRequest)WebRequest.Create($"https://app.splatoon2.nintendo.net/api/coop_results/{result}");
+                        HttpWebRequest request2 = (HttpWebRequest)WebRequest.Create($"https://app.splatoon2.nintendo.net/api/coop_results/{jobNumber}");
                         request2.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                         request2.Headers.Add(HttpRequestHeader.Cookie, $"iksm_session={CookieFound}");
                         request2.Host = "app.splatoon2.nintendo.net";
@@ -466,7 +466,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                             {
                                 using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
                                 {
-                                    result3 = reader.ReadToEnd();
+                                    singleResultJson = reader.ReadToEnd();
                                     // The detail JSON uses bare numbers as object keys, which
                                     // cannot be C# property names; they are renamed to _3, _6 and
                                     // so on to match the boss_kill_counts class. The ":{" suffix
@@ -474,21 +474,21 @@ namespace Splatnet2_Rich_Presence_CSharp
                                     // "3" from matching inside "13", so the order of these
                                     // replacements does not matter. A numeric key not listed here
                                     // stays unrenamed and is left out of deserialisation.
-                                    result3 = result3.Replace("\"3\":{", "\"_3\":{");
-                                    result3 = result3.Replace("\"6\":{", "\"_6\":{");
-                                    result3 = result3.Replace("\"13\":{", "\"_13\":{");
-                                    result3 = result3.Replace("\"21\":{", "\"_21\":{");
-                                    result3 = result3.Replace("\"14\":{", "\"_14\":{");
-                                    result3 = result3.Replace("\"12\":{", "\"_12\":{");
-                                    result3 = result3.Replace("\"15\":{", "\"_15\":{");
-                                    result3 = result3.Replace("\"16\":{", "\"_16\":{");
-                                    result3 = result3.Replace("\"9\":{", "\"_9\":{");
+                                    singleResultJson = singleResultJson.Replace("\"3\":{", "\"_3\":{");
+                                    singleResultJson = singleResultJson.Replace("\"6\":{", "\"_6\":{");
+                                    singleResultJson = singleResultJson.Replace("\"13\":{", "\"_13\":{");
+                                    singleResultJson = singleResultJson.Replace("\"21\":{", "\"_21\":{");
+                                    singleResultJson = singleResultJson.Replace("\"14\":{", "\"_14\":{");
+                                    singleResultJson = singleResultJson.Replace("\"12\":{", "\"_12\":{");
+                                    singleResultJson = singleResultJson.Replace("\"15\":{", "\"_15\":{");
+                                    singleResultJson = singleResultJson.Replace("\"16\":{", "\"_16\":{");
+                                    singleResultJson = singleResultJson.Replace("\"9\":{", "\"_9\":{");
 
 
                                     // The file saved is the rewritten text, not the server's
                                     // original body.
-                                    File.WriteAllText($"LastSalmonRunResult.json", result3);
-                                    var SingleResult = JsonConvert.DeserializeObject<SingleSalmonContainer.SingleSalmonResults>(result3);
+                                    File.WriteAllText($"LastSalmonRunResult.json", singleResultJson);
+                                    var SingleResult = JsonConvert.DeserializeObject<SingleSalmonContainer.SingleSalmonResults>(singleResultJson);
                                     output.Cleared = SingleResult.job_result.is_clear;
                                     output.FailureWave = SingleResult.job_result.failure_wave;
                                     output.Weapon1ID = SingleResult.my_result.weapon_list[0].id;
@@ -578,10 +578,10 @@ namespace Splatnet2_Rich_Presence_CSharp
         /// ago each was played, pushes the page, advances Cycle and blocks. It is called in a tight
         /// loop, so the 5 s or 30 s delay is what sets the pace.
         /// </summary>
-        public static void SplatnetRPC(DiscordRPC.EventHandlers e)
+        public static void SplatnetRPC(DiscordRPC.EventHandlers handlers)
         {
-            DiscordRPC.RichPresence test = new DiscordRPC.RichPresence();
-            DiscordRPC.RichPresence test2 = new DiscordRPC.RichPresence();
+            DiscordRPC.RichPresence battlePresence = new DiscordRPC.RichPresence();
+            DiscordRPC.RichPresence salmonPresence = new DiscordRPC.RichPresence();
             int lastplayedminutesbattle = 0;
             int lastplayedminutessalmon = 0;
             // The Discord DLL is loaded per process bitness, so every native call below is chosen
@@ -590,11 +590,11 @@ namespace Splatnet2_Rich_Presence_CSharp
             if (Environment.Is64BitProcess)
             {
                 // Runs on every call, i.e. before every page, not once per session.
-                DiscordRPC.Initializex64(clientId, ref e, true, null);
+                DiscordRPC.Initializex64(clientId, ref handlers, true, null);
             }
             else
             {
-                DiscordRPC.Initializex32(clientId, ref e, true, null);
+                DiscordRPC.Initializex32(clientId, ref handlers, true, null);
             }
             if (GlobalMode == 0)
             {
@@ -681,7 +681,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                 switch (Cycle)
                 {
                     case 1:
-                        test = new DiscordRPC.RichPresence
+                        battlePresence = new DiscordRPC.RichPresence
                         {
                             details = $"Last match played {lastplayedminutesbattle} minutes ago.",
                             state = LastMatch.my_team_result.name,
@@ -692,7 +692,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                         };
                         break;
                     case 2:
-                        test = new DiscordRPC.RichPresence
+                        battlePresence = new DiscordRPC.RichPresence
                         {
                             details = $"{LastMatch.player_result.player.nickname} Used {LastMatch.player_result.player.weapon.name}.",
                             state = $"K/D: {LastMatch.player_result.kill_count}/{LastMatch.player_result.death_count}",
@@ -703,7 +703,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                         };
                         break;
                     case 3:
-                        test = new DiscordRPC.RichPresence
+                        battlePresence = new DiscordRPC.RichPresence
                         {
                             details = $"Playing as an {mainSpecies}.",
                             state = $"Played a {LastMatch.game_mode.name}.",
@@ -719,11 +719,11 @@ namespace Splatnet2_Rich_Presence_CSharp
                 {
                     if (Environment.Is64BitProcess)
                     {
-                        DiscordRPC.UpdatePresencex64(ref test);
+                        DiscordRPC.UpdatePresencex64(ref battlePresence);
                     }
                     else
                     {
-                        DiscordRPC.UpdatePresencex32(ref test);
+                        DiscordRPC.UpdatePresencex32(ref battlePresence);
                     }
                 }
                 // Incremented before the wait and wrapped after it: 1→2→3→4→1, so a full rotation
@@ -771,7 +771,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                 switch (Cycle)
                 {
                     case 1:
-                        test2 = new DiscordRPC.RichPresence
+                        salmonPresence = new DiscordRPC.RichPresence
                         {
                             details = $"Last shift started {lastplayedminutessalmon} minutes ago.",
                             state = LastSalmon.Cleared ? "Completed!" : $"Lasted {LastSalmon.FailureWave} waves...",
@@ -782,7 +782,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                         };
                         break;
                     case 2:
-                        test2 = new DiscordRPC.RichPresence
+                        salmonPresence = new DiscordRPC.RichPresence
                         {
                             details = $"Collected {LastSalmon.EggsCollected} eggs",
                             state = $"Saved their teammates {LastSalmon.HelpCount} times & died {LastSalmon.PlayerDeathCount} times",
@@ -793,7 +793,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                         };
                         break;
                     case 3:
-                        test2 = new DiscordRPC.RichPresence
+                        salmonPresence = new DiscordRPC.RichPresence
                         {
                             details = $"Splatted {TotalBosses} bosses in total",
                             state = $"Hazard level: {LastSalmon.HazardLevel}",
@@ -808,11 +808,11 @@ namespace Splatnet2_Rich_Presence_CSharp
                 {
                     if (Environment.Is64BitProcess)
                     {
-                        DiscordRPC.UpdatePresencex64(ref test2);
+                        DiscordRPC.UpdatePresencex64(ref salmonPresence);
                     }
                     else
                     {
-                        DiscordRPC.UpdatePresencex32(ref test2);
+                        DiscordRPC.UpdatePresencex32(ref salmonPresence);
                     }
                 }
                 Cycle++;
@@ -901,11 +901,11 @@ namespace Splatnet2_Rich_Presence_CSharp
             // writes below leaves it empty, and it is then not recreated with the Cookie line.
             File.WriteAllText("config.txt", string.Empty); //clear old file
             var createconfig = new FileStream("config.txt", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
-            var streamwriter1 = new StreamWriter(createconfig);
-            foreach(string writer in configAdd)
+            var streamwriter = new StreamWriter(createconfig);
+            foreach(string line in configAdd)
             {
-                streamwriter1.WriteLine(writer);
-                streamwriter1.Flush();
+                streamwriter.WriteLine(line);
+                streamwriter.Flush();
             }
             createconfig.Close();
         }
