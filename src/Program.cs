@@ -87,10 +87,9 @@ namespace Splatnet2_Rich_Presence_CSharp
                 {
                     Console.WriteLine("Please input the amount of seconds (NUMBER ONLY) that you want to scan for new battle results:");
                     Console.WriteLine("You can change these seconds in config.txt");
-                    string input2 = Console.ReadLine();
                     // The loop then reads the entry back, so the prompt repeats until the stored
                     // value parses and is accepted by the timer.
-                    WriteToConfig("Interval", input2);
+                    WriteToConfig("Interval", Console.ReadLine());
                 }
             } while (shouldloop);
 
@@ -108,7 +107,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                     case "Automatic":
                         Console.ForegroundColor = ConsoleColor.Black;
                         Console.BackgroundColor = ConsoleColor.Green;
-                        Console.WriteLine($"Mode: Automatic");
+                        Console.WriteLine("Mode: Automatic");
                         Console.ResetColor();
                         GlobalMode = 0;
                         runwith = false;
@@ -116,7 +115,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                     case "Battles":
                         Console.ForegroundColor = ConsoleColor.Black;
                         Console.BackgroundColor = ConsoleColor.Green;
-                        Console.WriteLine($"Mode: Battles only");
+                        Console.WriteLine("Mode: Battles only");
                         Console.ResetColor();
                         GlobalMode = 1;
                         runwith = false;
@@ -124,7 +123,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                     case "Salmons":
                         Console.ForegroundColor = ConsoleColor.Black;
                         Console.BackgroundColor = ConsoleColor.Green;
-                        Console.WriteLine($"Mode: SalmonOnly");
+                        Console.WriteLine("Mode: SalmonOnly");
                         Console.ResetColor();
                         GlobalMode = 2;
                         runwith = false;
@@ -180,8 +179,8 @@ namespace Splatnet2_Rich_Presence_CSharp
                 {
                     Console.ForegroundColor = ConsoleColor.Black;
                     Console.BackgroundColor = ConsoleColor.White;
-                    Console.WriteLine($"▀▀▀▀▀▀▀▀▀▀▀▀▀▀▀▀\n █▀▀▀▀▀▀▀▀▀█▀▄  \n █         █  █ \n █         ▀▀▀█ \n █   █    █   █ \n █            █ " );
-                    Console.WriteLine($" █   ▄▀▀▀▀▄   █ \n █   ▀    ▀   █ \n █            █ \n █▄▄▄▄▄▄▄▄▄▄▄▄█ \n▄▄▄▄▄▄▄▄▄▄▄▄▄▄▄▄" );
+                    Console.WriteLine("▀▀▀▀▀▀▀▀▀▀▀▀▀▀▀▀\n █▀▀▀▀▀▀▀▀▀█▀▄  \n █         █  █ \n █         ▀▀▀█ \n █   █    █   █ \n █            █ " );
+                    Console.WriteLine(" █   ▄▀▀▀▀▄   █ \n █   ▀    ▀   █ \n █            █ \n █▄▄▄▄▄▄▄▄▄▄▄▄█ \n▄▄▄▄▄▄▄▄▄▄▄▄▄▄▄▄" );
                     PrintError($"Important DLL's are missing!\nPlease find them in the github repository and make sure they're next to this program.\nPress any button to exit the program.\nFile missing: {file}");
                     Console.ReadKey();
                     EventRunnerValue = false;
@@ -294,12 +293,12 @@ namespace Splatnet2_Rich_Presence_CSharp
                     {
                         Console.BackgroundColor = ConsoleColor.Blue;
                         Console.ForegroundColor = ConsoleColor.White;
-                        Console.WriteLine($"▒▒▒▒▒▒▒▒████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███▒▒▒▒▒▒▒▒\n▒▒▒▒▒▒████▒▒▒▒██████████████▒▒▒▒████▒▒▒▒▒\n▒▒▒▒█████████████████████████████████▒▒▒▒" );
-                        Console.WriteLine($"▒▒▒▒█████████████████████████████████▒▒▒▒\n▒▒▒▒█████████████████████████████████▒▒▒▒\n▒▒█████████████████████████████████████▒▒" );
-                        Console.WriteLine($"▒▒█████████████████████████████████████▒▒\n▒▒██████████▒▒▒▒██████████▒▒▒▒█████████▒▒\n▒▒████████▒▒▒▒▒▒▒▒██████▒▒▒▒▒▒▒▒███████▒▒" );
-                        Console.WriteLine($"██████████▒▒▒▒▒▒▒▒██████▒▒▒▒▒▒▒▒█████████\n████████████▒▒▒▒██████████▒▒▒▒███████████\n█████████████████████████████████████████" );
-                        Console.WriteLine($"█████████████████████████████████████████\n██████████▒▒▒▒██████████████▒▒▒▒█████████\n▒▒████████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███████▒▒" );
-                        Console.WriteLine($"▒▒▒▒████████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███████▒▒▒▒" );
+                        Console.WriteLine("▒▒▒▒▒▒▒▒████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███▒▒▒▒▒▒▒▒\n▒▒▒▒▒▒████▒▒▒▒██████████████▒▒▒▒████▒▒▒▒▒\n▒▒▒▒█████████████████████████████████▒▒▒▒" );
+                        Console.WriteLine("▒▒▒▒█████████████████████████████████▒▒▒▒\n▒▒▒▒█████████████████████████████████▒▒▒▒\n▒▒█████████████████████████████████████▒▒" );
+                        Console.WriteLine("▒▒█████████████████████████████████████▒▒\n▒▒██████████▒▒▒▒██████████▒▒▒▒█████████▒▒\n▒▒████████▒▒▒▒▒▒▒▒██████▒▒▒▒▒▒▒▒███████▒▒" );
+                        Console.WriteLine("██████████▒▒▒▒▒▒▒▒██████▒▒▒▒▒▒▒▒█████████\n████████████▒▒▒▒██████████▒▒▒▒███████████\n█████████████████████████████████████████" );
+                        Console.WriteLine("█████████████████████████████████████████\n██████████▒▒▒▒██████████████▒▒▒▒█████████\n▒▒████████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███████▒▒" );
+                        Console.WriteLine("▒▒▒▒████████▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒▒███████▒▒▒▒" );
                         Console.ResetColor();
                         PrintWarning("Discord is not running! please run discord then press any button to retry.");
                         Console.ReadKey();
@@ -369,8 +368,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                                 // Raw body kept on disk before parsing, so the file exists even if
                                 // deserialising then throws.
                                 File.WriteAllText("results.json", result);
-                                RealResult PulledResults = JsonConvert.DeserializeObject<RealResult>(result);
-                                return PulledResults;
+                                return JsonConvert.DeserializeObject<RealResult>(result);
                             }
                         }
                     }
@@ -487,7 +485,7 @@ namespace Splatnet2_Rich_Presence_CSharp
 
                                     // The file saved is the rewritten text, not the server's
                                     // original body.
-                                    File.WriteAllText($"LastSalmonRunResult.json", singleResultJson);
+                                    File.WriteAllText("LastSalmonRunResult.json", singleResultJson);
                                     var SingleResult = JsonConvert.DeserializeObject<SingleSalmonContainer.SingleSalmonResults>(singleResultJson);
                                     output.Cleared = SingleResult.job_result.is_clear;
                                     output.FailureWave = SingleResult.job_result.failure_wave;
@@ -602,8 +600,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                 // plus length, e.g. a start of 1000 and a null length give 1180.
                 int BattleLength = LastMatch.elapsed_time ?? 180;
                 DateTime BattleDate = DateTimeOffset.FromUnixTimeSeconds(LastMatch.start_time + BattleLength).DateTime.ToLocalTime();
-                DateTime Date = DateTime.Now;
-                TimeSpan BattleTimeSpan = Date.Subtract(BattleDate);
+                TimeSpan BattleTimeSpan = DateTime.Now.Subtract(BattleDate);
                 // Whole minutes since the match ended. For example, 1 day, 2 h and 5 min 40 s
                 // gives 1440 + 120 + 5 = 1565; the seconds part divided by 60 always adds 0. A
                 // future end time gives a negative count.
@@ -612,8 +609,7 @@ namespace Splatnet2_Rich_Presence_CSharp
                 // Unlike battles, this measures from the shift's start, which is what the status
                 // text says.
                 DateTime SalmonDate = DateTimeOffset.FromUnixTimeSeconds(LastSalmon.PlayTime).DateTime.ToLocalTime();
-                DateTime Date2 = DateTime.Now;
-                TimeSpan SalmonTimeSpan = Date2.Subtract(SalmonDate);
+                TimeSpan SalmonTimeSpan = DateTime.Now.Subtract(SalmonDate);
                 lastplayedminutessalmon = (SalmonTimeSpan.Minutes + (SalmonTimeSpan.Hours * 60) + (SalmonTimeSpan.Days * 24 * 60) + (SalmonTimeSpan.Seconds / 60));
 
                 // Nothing shows only when both are over 30 minutes old. Otherwise the more recent
@@ -638,8 +634,7 @@ namespace Splatnet2_Rich_Presence_CSharp
             {
                 int BattleLength = LastMatch.elapsed_time ?? 180;
                 DateTime BattleDate = DateTimeOffset.FromUnixTimeSeconds(LastMatch.start_time + BattleLength).DateTime.ToLocalTime();
-                DateTime Date = DateTime.Now;
-                TimeSpan BattleTimeSpan = Date.Subtract(BattleDate);
+                TimeSpan BattleTimeSpan = DateTime.Now.Subtract(BattleDate);
                 lastplayedminutesbattle = BattleTimeSpan.Minutes + (BattleTimeSpan.Hours * 60) + (BattleTimeSpan.Days * 24 * 60) + (BattleTimeSpan.Seconds / 60);
                 // Here exactly 30 minutes already counts as stale, one minute sooner than in
                 // Automatic mode.
@@ -655,8 +650,7 @@ namespace Splatnet2_Rich_Presence_CSharp
             else if (GlobalMode == 2)
             {
                 DateTime SalmonDate = DateTimeOffset.FromUnixTimeSeconds(LastSalmon.PlayTime).DateTime.ToLocalTime();
-                DateTime Date2 = DateTime.Now;
-                TimeSpan SalmonTimeSpan = Date2.Subtract(SalmonDate);
+                TimeSpan SalmonTimeSpan = DateTime.Now.Subtract(SalmonDate);
                 lastplayedminutessalmon = (SalmonTimeSpan.Minutes + (SalmonTimeSpan.Hours * 60) + (SalmonTimeSpan.Days * 24 * 60) + (SalmonTimeSpan.Seconds / 60));
                 if (lastplayedminutessalmon < 30)
                 {
